@@ -204,10 +204,6 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                             if (!reader.HasRows)
                                 return;
 
-                            // This first Read consumes a row before the loop, so the first
-                            // location returned by the procedure never gets a marker.
-                            reader.Read();
-
                             GMaps.Instance.Mode = AccessMode.ServerAndCache;
                             map.MapProvider = _mapProvider;
 

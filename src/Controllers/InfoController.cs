@@ -194,6 +194,93 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
             return Directory.Exists(lokasi);
         }
 
+        public string InfoText { get; private set; }
+
+        /// <summary>
+        /// Reads the announcement row from mstbl, the same way as StatusLoket. Returns true only
+        /// when the row exists; errors are logged and reported as false.
+        /// </summary>
+        public async Task<bool> Pengumuman()
+        {
+            try
+            {
+                using (var conn = GetDbConnection())
+                {
+                    var cmd = new MySqlCommand("SELECT TBTXT0 FROM mstbl WHERE TBCOD = 'APP' AND TBKEY = 'INFO'", conn)
+                    {
+                        CommandType = System.Data.CommandType.Text
+                    };
+
+                    using (cmd)
+                    {
+                        conn.Open();
+
+                        using (var reader = await cmd.ExecuteReaderAsync())
+                        {
+                            await reader.ReadAsync();
+
+                            if (!reader.HasRows)
+                                return false;
+
+                            InfoText = reader.IsDBNull(0) ? "" : reader.GetString(0);
+                            return true;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DebugHelper.ErrorLog("INFO", GetType().Name, MethodBase.GetCurrentMethod()?.Name, ex, true);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Saves the announcement text. The form stays disabled while the update runs, as in
+        /// SimpanStatusLoket.
+        /// </summary>
+        public async Task<bool> SimpanPengumuman(string text, Form form)
+        {
+            using (new WaitCursor(form))
+            {
+                using (var conn = GetDbConnection())
+                {
+                    var cmd = new MySqlCommand("UPDATE mstbl SET TBTXT0 = @p_text WHERE TBCOD = 'APP' AND TBKEY = 'INFO'", conn)
+                    {
+                        CommandType = System.Data.CommandType.Text
+                    };
+
+                    using (cmd)
+                    {
+                        try
+                        {
+                            form.Enabled = false;
+
+                            conn.Open();
+
+                            cmd.Parameters.AddWithValue("@p_text", text);
+
+                            await cmd.ExecuteNonQueryAsync();
+
+                            DebugHelper.EventLog("INFO", "PENGUMUMAN", "SIMPAN PENGUMUMAN");
+
+                            return true;
+                        }
+                        catch (Exception ex)
+                        {
+                            DebugHelper.ErrorLog("INFO", GetType().Name, MethodBase.GetCurrentMethod()?.Name, ex, true);
+                            _notifHelper.MsgBoxError("Gagal simpan pengumuman.");
+                            return false;
+                        }
+                        finally
+                        {
+                            form.Enabled = true;
+                        }
+                    }
+                }
+            }
+        }
+
         #endregion
     }
 }

@@ -118,7 +118,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                 }
                 catch (Exception ex)
                 {
-                    DebugHelper.ErrorLog("IDENTITAS", nameof(SuratController), MethodBase.GetCurrentMethod()?.Name, ex, false);
+                    DebugHelper.ErrorLog("IDENTITAS", nameof(PengajuanController), MethodBase.GetCurrentMethod()?.Name, ex, false);
                 }
             }
         }
@@ -184,7 +184,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                 }
                 catch (Exception ex)
                 {
-                    DebugHelper.ErrorLog("IDENTITAS", nameof(SuratController), MethodBase.GetCurrentMethod()?.Name, ex, false);
+                    DebugHelper.ErrorLog("IDENTITAS", nameof(PengajuanController), MethodBase.GetCurrentMethod()?.Name, ex, false);
                 }
             }
         }
@@ -317,7 +317,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                 }
                 catch (Exception ex)
                 {
-                    DebugHelper.ErrorLog("PENGAJUAN", nameof(SuratController), MethodBase.GetCurrentMethod()?.Name, ex, false);
+                    DebugHelper.ErrorLog("PENGAJUAN", nameof(PengajuanController), MethodBase.GetCurrentMethod()?.Name, ex, false);
                 }
             }
         }
@@ -367,7 +367,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                 }
                 catch (Exception ex)
                 {
-                    DebugHelper.ErrorLog("PENGAJUAN", nameof(SuratController), MethodBase.GetCurrentMethod()?.Name, ex, false);
+                    DebugHelper.ErrorLog("PENGAJUAN", nameof(PengajuanController), MethodBase.GetCurrentMethod()?.Name, ex, false);
                 }
             }
         }
@@ -701,7 +701,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                 }
                 catch (Exception ex)
                 {
-                    DebugHelper.ErrorLog("PENGAJUAN", nameof(SuratController), MethodBase.GetCurrentMethod()?.Name, ex, false);
+                    DebugHelper.ErrorLog("PENGAJUAN", nameof(PengajuanController), MethodBase.GetCurrentMethod()?.Name, ex, false);
                 }
                 finally
                 {
@@ -1232,7 +1232,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                 }
                 catch (Exception ex)
                 {
-                    DebugHelper.ErrorLog("PENGAJUAN", nameof(SuratController), MethodBase.GetCurrentMethod()?.Name, ex, false);
+                    DebugHelper.ErrorLog("PENGAJUAN", nameof(PengajuanController), MethodBase.GetCurrentMethod()?.Name, ex, false);
                 }
             }
         }
@@ -1281,7 +1281,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                 }
                 catch (Exception ex)
                 {
-                    DebugHelper.ErrorLog("PENGAJUAN", nameof(SuratController), MethodBase.GetCurrentMethod()?.Name, ex, false);
+                    DebugHelper.ErrorLog("PENGAJUAN", nameof(PengajuanController), MethodBase.GetCurrentMethod()?.Name, ex, false);
                 }
             }
         }

@@ -7,7 +7,6 @@ using MimeTypes;
 using System.Reflection;
 using RestSharp.Authenticators;
 using id.go.torlator.fenlerio.adminduk.Helper;
-using id.go.torlator.fenlerio.adminduk.Data.Models.Pengajuan;
 using Newtonsoft.Json;
 
 namespace id.go.torlator.fenlerio.adminduk.RestApi

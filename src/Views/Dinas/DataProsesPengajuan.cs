@@ -85,7 +85,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
                 var alamatPemohon = "RT " + DataGridHelper.GetCellValue<string>(DataGGC, "RT")
                                           + ", Ling. " + DataGridHelper.GetCellValue<string>(DataGGC, "RW/Ling")
                                           + ", Kel. " + DataGridHelper.GetCellValue<string>(DataGGC, "Kelurahan")
-                                          + " Kec. " + DataGridHelper.GetCellValue<string>(DataGGC, "Kecamantan");
+                                          + " Kec. " + DataGridHelper.GetCellValue<string>(DataGGC, "Kecamatan");
 
                 var frm = new UploadProsesPengajuan
                 {
