@@ -266,7 +266,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
         private object _dataSource;
         private IBindingList _list;
         private bool _showGroupDropArea;
-        private bool _restoring;
         private Dictionary<DataRow, GridConditionalFormatDescriptor> _formatted;
 
         public GridGroupingControl()
@@ -291,24 +290,23 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             Table = new Table(() => _dataSource);
             Table.CurrentChanged += (s, e) =>
             {
-                ShowCurrent();
+                _view.Invalidate();
                 SelectedRecordsChanged?.Invoke(this, new SelectedRecordsChangedEventArgs());
             };
 
-            _view.DataBindingComplete += (s, e) => { Console.WriteLine("DBC"); Rebound(); };
-            // Only the user's clicks and keys choose a record; a selection the view makes by itself
-            // (the first row after every bind) is taken back.
+            _view.DataBindingComplete += (s, e) => Rebound();
+            // Only the user's clicks and keys choose a record, not the row the view selects by itself
+            // after every bind. The view's own selection is not drawn: CellFormatting marks the
+            // current record.
             _view.SelectionChanged += (s, e) =>
             {
-                if (_restoring) return;
-                if (!_view.ByUser) ShowCurrent();
-                else if (_view.CurrentRow != null && _view.CurrentRow.Selected)
-                    Table.SetCurrent(_view.CurrentRow.DataBoundItem);
+                if (_view.ByUser && _view.CurrentRow != null) Table.SetCurrent(_view.CurrentRow.DataBoundItem);
             };
             _view.CellMouseDown += (s, e) =>
             {
-                if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
-                    TableControlCurrentCellActivating?.Invoke(this, new GridTableControlCurrentCellActivatingEventArgs(e.ColumnIndex + 1));
+                if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+                TableControlCurrentCellActivating?.Invoke(this, new GridTableControlCurrentCellActivatingEventArgs(e.ColumnIndex + 1));
+                Table.SetCurrent(_view.Rows[e.RowIndex].DataBoundItem);
             };
             _view.CellDoubleClick += (s, e) =>
             {
@@ -316,9 +314,13 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             };
             _view.CellFormatting += (s, e) =>
             {
-                if (e.RowIndex < 0 || !(_view.Rows[e.RowIndex].DataBoundItem is DataRowView item)) return;
-                var format = FormatOf(item.Row);
-                if (format != null) e.CellStyle.ForeColor = format.Appearance.AnyRecordFieldCell.TextColor;
+                if (e.RowIndex < 0) return;
+                var item = _view.Rows[e.RowIndex].DataBoundItem;
+                var current = item != null && SameItem(item, Table.CurrentRecord?.Item);
+                var format = item is DataRowView view ? FormatOf(view.Row) : null;
+                e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = current ? TableOptions.SelectionBackColor : _view.DefaultCellStyle.BackColor;
+                e.CellStyle.ForeColor = e.CellStyle.SelectionForeColor = format?.Appearance.AnyRecordFieldCell.TextColor
+                                                                         ?? (current ? TableOptions.SelectionTextColor : _view.DefaultCellStyle.ForeColor);
             };
         }
 
@@ -334,11 +336,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             get => _dataSource;
             set
             {
-                if (_list != null)
-                {
-                    _list.ListChanged -= BeforeViewListChanged;
-                    _list.ListChanged -= AfterViewListChanged;
-                }
+                if (_list != null) _list.ListChanged -= AfterViewListChanged;
                 _dataSource = value;
                 Table.SetCurrent(null);
                 var names = value == null ? new string[0]
@@ -347,10 +345,10 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
                 foreach (var name in names) TableDescriptor.VisibleColumns.Add(new GridVisibleColumnDescriptor(name));
                 ApplyOptions();
 
-                // The view is bound anew, so that the handlers around its own run in this order.
+                // The view is bound anew, so that it handles the list's changes before this control.
                 _list = value == null ? null : ListBindingHelper.GetList(value) as IBindingList;
                 _view.DataSource = null;
-                if (_list != null) _list.ListChanged += BeforeViewListChanged;
+                _view.Columns.Clear();
                 _view.DataSource = value;
                 if (_list != null) _list.ListChanged += AfterViewListChanged;
                 Rebound();
@@ -394,8 +392,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             _view.ColumnHeadersHeight = Math.Max(4, options.ColumnHeaderRowHeight);
             _view.RowTemplate.Height = options.RecordRowHeight;
             _view.ColumnHeadersDefaultCellStyle.BackColor = Appearance.ColumnHeaderCell.Interior?.BackColor ?? SystemColors.Control;
-            _view.DefaultCellStyle.SelectionBackColor = TableOptions.SelectionBackColor;
-            _view.DefaultCellStyle.SelectionForeColor = TableOptions.SelectionTextColor;
         }
 
         private void ApplyColumns()
@@ -406,24 +402,10 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
         }
 
         /// <summary>
-        /// Mono's view keeps selected rows it has dropped: the selection is cleared before the view
-        /// rebuilds its rows.
-        /// </summary>
-        private void BeforeViewListChanged(object sender, ListChangedEventArgs e)
-        {
-            Console.WriteLine("BEFORE " + e.ListChangedType);
-            if (e.ListChangedType == ListChangedType.ItemChanged) return;
-            _restoring = true;
-            _view.ClearSelection();
-            _restoring = false;
-        }
-
-        /// <summary>
         /// A current record that the list no longer shows (e.g. filtered out) stops being current.
         /// </summary>
         private void AfterViewListChanged(object sender, ListChangedEventArgs e)
         {
-            Console.WriteLine("AFTER " + e.ListChangedType + " n=" + _list.Count);
             if (e.ListChangedType == ListChangedType.ItemChanged) return;
             var current = Table.CurrentRecord?.Item;
             if (current != null && !_list.Cast<object>().Any(item => SameItem(item, current))) Table.SetCurrent(null);
@@ -434,7 +416,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
         {
             _formatted = null;
             ApplyColumns();
-            ShowCurrent();
+            _view.Invalidate();
             _view.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
         }
 
@@ -443,22 +425,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
         /// </summary>
         private static bool SameItem(object a, object b) =>
             a == b || a is DataRowView x && b is DataRowView y && x.Row == y.Row;
-
-        /// <summary>
-        /// Selects the current record's row only, or none.
-        /// </summary>
-        private void ShowCurrent()
-        {
-            var current = Table.CurrentRecord?.Item;
-            var v = Environment.GetEnvironmentVariable("V");
-            if (v == "1") { _restoring = true; foreach (DataGridViewRow row in _view.Rows) row.Selected = row.Index == 0; _restoring = false; return; }
-            if (v == "2") { foreach (DataGridViewRow row in _view.Rows) Console.WriteLine(SameItem(row.DataBoundItem, current)); return; }
-            if (v == "3") { foreach (DataGridViewRow row in _view.Rows) Console.WriteLine(row.DataBoundItem == current); return; }
-            _restoring = true;
-            foreach (DataGridViewRow row in _view.Rows)
-                row.Selected = current != null && SameItem(row.DataBoundItem, current);
-            _restoring = false;
-        }
 
         private GridConditionalFormatDescriptor FormatOf(DataRow row)
         {

@@ -77,6 +77,9 @@ namespace adminduk.Tests
                     Assert.Equal(labels.Count, values.Count);
                     Assert.Equal(hariIni, values[labels.IndexOf(DateTime.Today.ToString("dd/MM", CultureInfo.InvariantCulture))]);
                     Assert.True(Ui.Get<GradientPanel>(form, "PanelChart").Visible);
+                    // The chart gets the same points, and no error box was shown on the way.
+                    Assert.Equal(values, Ui.Get<LiveCharts.Wpf.CartesianChart>(form, "_chart").Series.Single().Values);
+                    Assert.Null(NotifHelper.LastMessage);
                 }
             });
         }

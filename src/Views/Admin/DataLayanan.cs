@@ -195,7 +195,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
             TextCari.PlaceholderColor = Color.DarkGray;
             TextCari.PlaceholderText = "CARI DATA";
             TextCari.Size = new Size(250, 34);
-            TextCari.TabIndex = 0;
+            TextCari.TabIndex = 5;
             TextCari._TextChanged += TextCari__TextChanged;
             // 
             // gradientPanel1
@@ -209,7 +209,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
             gradientPanel1.Location = new Point(19, 55);
             gradientPanel1.Name = "gradientPanel1";
             gradientPanel1.Size = new Size(686, 300);
-            gradientPanel1.TabIndex = 1;
+            gradientPanel1.TabIndex = 6;
             // 
             // DataGGC
             // 
@@ -272,7 +272,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
             TextNama.Name = "TextNama";
             TextNama.Padding = new Padding(10, 7, 10, 7);
             TextNama.Size = new Size(686, 34);
-            TextNama.TabIndex = 2;
+            TextNama.TabIndex = 0;
             // 
             // LabelKet
             // 
@@ -298,7 +298,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
             TextKet.Name = "TextKet";
             TextKet.Padding = new Padding(10, 7, 10, 7);
             TextKet.Size = new Size(686, 60);
-            TextKet.TabIndex = 3;
+            TextKet.TabIndex = 1;
             // 
             // ButtonHapus
             // 
@@ -333,7 +333,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
             ButtonBatal.Location = new Point(515, 517);
             ButtonBatal.Name = "ButtonBatal";
             ButtonBatal.Size = new Size(92, 36);
-            ButtonBatal.TabIndex = 5;
+            ButtonBatal.TabIndex = 3;
             ButtonBatal.Text = "BATAL";
             ButtonBatal.TextColor = Color.White;
             ButtonBatal.Visible = false;
@@ -353,7 +353,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
             ButtonSimpan.Location = new Point(613, 517);
             ButtonSimpan.Name = "ButtonSimpan";
             ButtonSimpan.Size = new Size(92, 36);
-            ButtonSimpan.TabIndex = 6;
+            ButtonSimpan.TabIndex = 2;
             ButtonSimpan.Text = "SIMPAN";
             ButtonSimpan.TextColor = Color.White;
             ButtonSimpan.Click += ButtonSimpan_Click;

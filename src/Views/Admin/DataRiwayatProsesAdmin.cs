@@ -1,8 +1,5 @@
 using System;
-using System.Drawing;
-using System.Windows.Forms;
 using id.go.torlator.fenlerio.adminduk.Helper;
-using id.go.torlator.fenlerio.adminduk.Helper.UI.RJControls;
 using id.go.torlator.fenlerio.adminduk.Views.Common;
 using id.go.torlator.fenlerio.adminduk.Views.Dinas;
 
@@ -19,22 +16,10 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
         /// </summary>
         public bool IsShort;
 
-        private readonly RjButton ButtonProsesKembali = new RjButton
-        {
-            BackgroundColor = Color.SeaGreen,
-            BorderRadius = 5,
-            Font = new Font("Segoe UI Semibold", 9.75F, FontStyle.Bold),
-            Location = new Point(156, 12),
-            Name = "ButtonProsesKembali",
-            Size = new Size(150, 36),
-            Text = "PROSES KEMBALI",
-            TextColor = Color.White
-        };
-
         public DataRiwayatProsesAdmin()
         {
+            ButtonProsesKembali.Visible = true;
             ButtonProsesKembali.Click += ButtonProsesKembali_Click;
-            Controls.Add(ButtonProsesKembali);
             Name = "DataRiwayatProsesAdmin";
         }
 

@@ -35,6 +35,10 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
         private RjButton ButtonMenu;
         private RjButton ButtonClose;
         private RjButton ButtonTampilkan;
+        /// <summary>
+        /// Hidden here; DataRiwayatProsesAdmin shows it.
+        /// </summary>
+        protected RjButton ButtonProsesKembali;
         private RjTextBox TextCari;
         private ComboBox ComboJenis;
         private ComboBox ComboBulan;
@@ -197,6 +201,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
             ButtonMenu = new RjButton();
             ButtonRefresh = new RjButton();
             ButtonTampilkan = new RjButton();
+            ButtonProsesKembali = new RjButton();
             ComboJenis = BuatCombo(12, 180, "SEMUA DATA", "SELESAI DIPROSES", "DIBATALKAN");
             ComboBulan = BuatCombo(198, 140, "SEMUA BULAN", "JANUARI", "FEBRUARI", "MARET", "APRIL", "MEI", "JUNI", "JULI",
                 "AGUSTUS", "SEPTEMBER", "OKTOBER", "NOVEMBER", "DESEMBER");
@@ -343,6 +348,18 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
             ButtonTampilkan.TextColor = Color.White;
             ButtonTampilkan.Click += ButtonTampilkan_Click;
             // 
+            // ButtonProsesKembali
+            // 
+            ButtonProsesKembali.BackgroundColor = Color.SeaGreen;
+            ButtonProsesKembali.BorderRadius = 5;
+            ButtonProsesKembali.Font = new Font("Segoe UI Semibold", 9.75F, FontStyle.Bold);
+            ButtonProsesKembali.Location = new Point(156, 12);
+            ButtonProsesKembali.Name = "ButtonProsesKembali";
+            ButtonProsesKembali.Size = new Size(150, 36);
+            ButtonProsesKembali.Text = "PROSES KEMBALI";
+            ButtonProsesKembali.TextColor = Color.White;
+            ButtonProsesKembali.Visible = false;
+            // 
             // DataRiwayatProsesOperator
             // 
             AutoScaleDimensions = new SizeF(6F, 13F);
@@ -357,6 +374,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
             Controls.Add(ButtonClose);
             Controls.Add(ButtonMenu);
             Controls.Add(ButtonRefresh);
+            Controls.Add(ButtonProsesKembali);
             FormBorderStyle = FormBorderStyle.None;
             Name = "DataRiwayatProsesOperator";
             Text = "Data Riwayat Proses Pengajuan";

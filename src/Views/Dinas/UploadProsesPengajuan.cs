@@ -152,7 +152,6 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
 
             _namaFile = null;
             LabelFile.Text = @"-";
-            ComboHasil.SelectedIndex = -1;
             LoadFiles();
         }
 
