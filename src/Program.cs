@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using id.go.torlator.fenlerio.adminduk.Helper;
 using id.go.torlator.fenlerio.adminduk.Views;
 
 namespace id.go.torlator.fenlerio.adminduk
@@ -15,6 +16,9 @@ namespace id.go.torlator.fenlerio.adminduk
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An error no screen caught is logged and shown; it does not end the program.
+            Application.ThreadException += (sender, e) =>
+                DebugHelper.ErrorLog("APP", nameof(Program), nameof(Main), e.Exception);
             Application.Run(new Login());
         }
     }
