@@ -248,7 +248,8 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
     /// <summary>
     /// Shows DataSource in a read-only grid of whole-record, single selection. Columns removed from
     /// TableDescriptor.VisibleColumns are left out; records matched by a conditional format get its
-    /// text colour.
+    /// text colour. The inner view is filled by hand on every change of the list (Mono's data
+    /// binding of DataGridView loses track of filtered lists).
     /// </summary>
     public class GridGroupingControl : Control, ISupportInitialize
     {
@@ -256,6 +257,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
         {
             Dock = DockStyle.Fill,
             ReadOnly = true,
+            AllowUserToAddRows = false,
             AllowUserToDeleteRows = false,
             AllowUserToResizeRows = false,
             MultiSelect = false,
@@ -294,19 +296,18 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
                 SelectedRecordsChanged?.Invoke(this, new SelectedRecordsChangedEventArgs());
             };
 
-            _view.DataBindingComplete += (s, e) => Rebound();
             // Only the user's clicks and keys choose a record, not the row the view selects by itself
-            // after every bind. The view's own selection is not drawn: CellFormatting marks the
-            // current record.
+            // after a fill. The view's own selection is not drawn: CellFormatting marks the current
+            // record.
             _view.SelectionChanged += (s, e) =>
             {
-                if (_view.ByUser && _view.CurrentRow != null) Table.SetCurrent(_view.CurrentRow.DataBoundItem);
+                if (_view.ByUser && _view.CurrentRow != null) Table.SetCurrent(_view.CurrentRow.Tag);
             };
             _view.CellMouseDown += (s, e) =>
             {
                 if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
                 TableControlCurrentCellActivating?.Invoke(this, new GridTableControlCurrentCellActivatingEventArgs(e.ColumnIndex + 1));
-                Table.SetCurrent(_view.Rows[e.RowIndex].DataBoundItem);
+                Table.SetCurrent(_view.Rows[e.RowIndex].Tag);
             };
             _view.CellDoubleClick += (s, e) =>
             {
@@ -315,7 +316,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             _view.CellFormatting += (s, e) =>
             {
                 if (e.RowIndex < 0) return;
-                var item = _view.Rows[e.RowIndex].DataBoundItem;
+                var item = _view.Rows[e.RowIndex].Tag;
                 var current = item != null && SameItem(item, Table.CurrentRecord?.Item);
                 var format = item is DataRowView view ? FormatOf(view.Row) : null;
                 e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = current ? TableOptions.SelectionBackColor : _view.DefaultCellStyle.BackColor;
@@ -336,22 +337,16 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             get => _dataSource;
             set
             {
-                if (_list != null) _list.ListChanged -= AfterViewListChanged;
+                if (_list != null) _list.ListChanged -= ListChanged;
                 _dataSource = value;
-                Table.SetCurrent(null);
-                var names = value == null ? new string[0]
-                    : ListBindingHelper.GetListItemProperties(value).Cast<PropertyDescriptor>().Select(p => p.Name).ToArray();
-                TableDescriptor.VisibleColumns.Clear();
-                foreach (var name in names) TableDescriptor.VisibleColumns.Add(new GridVisibleColumnDescriptor(name));
-                ApplyOptions();
-
-                // The view is bound anew, so that it handles the list's changes before this control.
                 _list = value == null ? null : ListBindingHelper.GetList(value) as IBindingList;
-                _view.DataSource = null;
-                _view.Columns.Clear();
-                _view.DataSource = value;
-                if (_list != null) _list.ListChanged += AfterViewListChanged;
-                Rebound();
+                if (_list != null) _list.ListChanged += ListChanged;
+                Table.SetCurrent(null);
+                TableDescriptor.VisibleColumns.Clear();
+                foreach (var property in Properties())
+                    TableDescriptor.VisibleColumns.Add(new GridVisibleColumnDescriptor(property.Name));
+                ApplyOptions();
+                Fill();
             }
         }
 
@@ -383,6 +378,50 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
         public bool UseRightToLeftCompatibleTextBox { get; set; }
         public string VersionInfo { get; set; }
 
+        private PropertyDescriptor[] Properties() => _dataSource == null
+            ? new PropertyDescriptor[0]
+            : ListBindingHelper.GetListItemProperties(_dataSource).Cast<PropertyDescriptor>().ToArray();
+
+        /// <summary>
+        /// A current record that the list no longer shows (e.g. filtered out) stops being current.
+        /// </summary>
+        private void ListChanged(object sender, ListChangedEventArgs e)
+        {
+            var current = Table.CurrentRecord?.Item;
+            if (current != null && !_list.Cast<object>().Any(item => SameItem(item, current))) Table.SetCurrent(null);
+            Fill();
+        }
+
+        /// <summary>
+        /// One row per record, its item kept in the row's Tag; one column per field of the source.
+        /// </summary>
+        private void Fill()
+        {
+            var properties = Properties();
+            _view.ClearSelection();
+            _view.Rows.Clear();
+            if (!_view.Columns.Cast<DataGridViewColumn>().Select(c => c.Name).SequenceEqual(properties.Select(p => p.Name)))
+            {
+                _view.Columns.Clear();
+                foreach (var property in properties)
+                    _view.Columns.Add(new DataGridViewTextBoxColumn { Name = property.Name, HeaderText = property.Name });
+            }
+            foreach (var record in Table.Records)
+            {
+                var index = _view.Rows.Add(properties.Select(p => p.GetValue(record.Item)).ToArray());
+                _view.Rows[index].Tag = record.Item;
+            }
+            _formatted = null;
+            ApplyColumns();
+            _view.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+        }
+
+        /// <summary>
+        /// A DataView may hand out a new DataRowView for the same row after a reset.
+        /// </summary>
+        private static bool SameItem(object a, object b) =>
+            a == b || a is DataRowView x && b is DataRowView y && x.Row == y.Row;
+
         private void ApplyOptions()
         {
             var options = TableDescriptor.TableOptions;
@@ -398,33 +437,8 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
         {
             var visible = new HashSet<string>(TableDescriptor.VisibleColumns.Select(c => c.Name));
             foreach (DataGridViewColumn column in _view.Columns)
-                column.Visible = visible.Contains(column.DataPropertyName);
+                column.Visible = visible.Contains(column.Name);
         }
-
-        /// <summary>
-        /// A current record that the list no longer shows (e.g. filtered out) stops being current.
-        /// </summary>
-        private void AfterViewListChanged(object sender, ListChangedEventArgs e)
-        {
-            if (e.ListChangedType == ListChangedType.ItemChanged) return;
-            var current = Table.CurrentRecord?.Item;
-            if (current != null && !_list.Cast<object>().Any(item => SameItem(item, current))) Table.SetCurrent(null);
-            Rebound();
-        }
-
-        private void Rebound()
-        {
-            _formatted = null;
-            ApplyColumns();
-            _view.Invalidate();
-            _view.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
-        }
-
-        /// <summary>
-        /// A DataView may hand out a new DataRowView for the same row after a reset.
-        /// </summary>
-        private static bool SameItem(object a, object b) =>
-            a == b || a is DataRowView x && b is DataRowView y && x.Row == y.Row;
 
         private GridConditionalFormatDescriptor FormatOf(DataRow row)
         {
