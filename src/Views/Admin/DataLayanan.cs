@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using id.go.torlator.fenlerio.adminduk.Controllers;
 using id.go.torlator.fenlerio.adminduk.Helper;
+using id.go.torlator.fenlerio.adminduk.Views.Dinas;
 using id.go.torlator.fenlerio.adminduk.Helper.UI.RJControls;
 using Syncfusion.Drawing;
 using Syncfusion.Grouping;
@@ -122,7 +123,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
         private void TextCari__TextChanged(object sender, EventArgs e)
         {
             if (!DataGGC.Visible) return;
-            _controller.BindData.Filter = $"[{KolomNama}] LIKE '%{DataPegawai.EscapeLikeValue(TextCari.Texts.Trim())}%'";
+            _controller.BindData.Filter = $"[{KolomNama}] LIKE '%{DataProsesPengajuan.EscapeLikeValue(TextCari.Texts.Trim())}%'";
         }
 
         #region Designer

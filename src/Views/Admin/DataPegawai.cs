@@ -2,10 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
-using System.Text;
 using System.Windows.Forms;
 using id.go.torlator.fenlerio.adminduk.Controllers;
 using id.go.torlator.fenlerio.adminduk.Helper;
+using id.go.torlator.fenlerio.adminduk.Views.Dinas;
 using id.go.torlator.fenlerio.adminduk.Helper.UI.RJControls;
 using Syncfusion.Drawing;
 using Syncfusion.Windows.Forms;
@@ -100,23 +100,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
         private void TextCari__TextChanged(object sender, EventArgs e)
         {
             if (!DataGGC.Visible) return;
-            _controller.BindData.Filter = $"[Nama Lengkap] LIKE '%{EscapeLikeValue(TextCari.Texts.Trim())}%'";
-        }
-
-        /// <summary>
-        /// Same escaping as DataProsesPengajuan: wildcards and brackets go inside brackets and a
-        /// quote is doubled. DataLayanan's search uses it too.
-        /// </summary>
-        internal static string EscapeLikeValue(string value)
-        {
-            var sb = new StringBuilder();
-            foreach (var c in value)
-            {
-                if (c == '*' || c == '%' || c == '[' || c == ']') sb.Append('[').Append(c).Append(']');
-                else if (c == '\'') sb.Append("''");
-                else sb.Append(c);
-            }
-            return sb.ToString();
+            _controller.BindData.Filter = $"[Nama Lengkap] LIKE '%{DataProsesPengajuan.EscapeLikeValue(TextCari.Texts.Trim())}%'";
         }
 
         protected override void Dispose(bool disposing)

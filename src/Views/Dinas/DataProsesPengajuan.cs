@@ -175,7 +175,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
             _controller.BindData.Filter = $"([Jenis Layanan]) LIKE '%{keyword}%' OR [Nama Pemohon] LIKE '%{keyword}%'";
         }
 
-        private static string EscapeLikeValue(string value)
+        internal static string EscapeLikeValue(string value)
         {
             var sb = new StringBuilder();
             foreach (var c in value)

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using id.go.torlator.fenlerio.adminduk.Controllers;
 using id.go.torlator.fenlerio.adminduk.Helper;
@@ -158,9 +157,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
         private void TextCari__TextChanged(object sender, EventArgs e)
         {
             if (!DataGGC.Visible) return;
-            // Wildcards and brackets are dropped and a quote doubled, so any typed text is a
-            // valid filter.
-            var keyword = Regex.Replace(TextCari.Texts.Trim(), @"[\[\]*%]", "").Replace("'", "''");
+            var keyword = DataProsesPengajuan.EscapeLikeValue(TextCari.Texts.Trim());
             _controller.BindData.Filter = $"[Jenis Layanan] LIKE '%{keyword}%' OR [Nama Pemohon] LIKE '%{keyword}%'";
         }
 
