@@ -62,6 +62,20 @@ namespace adminduk.Tests
             (T) target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
         public static T[] Open<T>() where T : Form => Application.OpenForms.OfType<T>().ToArray();
+
+        /// <summary>Acts on the dialog of type T once a modal loop shows it.</summary>
+        public static void SaatTampil<T>(Action<T> act) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var dlg = Open<T>().FirstOrDefault(f => f.Visible);
+                if (dlg == null) return;
+                timer.Dispose();
+                act(dlg);
+            };
+            timer.Start();
+        }
     }
 
     [Collection("UI")]

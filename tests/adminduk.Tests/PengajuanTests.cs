@@ -55,21 +55,7 @@ namespace adminduk.Tests
             Ui.Get<GridGroupingControl>(form, "DataGGC").Table.Records
                 .First(r => r.GetValue(column).ToString() == value.ToString()).SetCurrent();
 
-        /// <summary>Acts on the dialog of type T once a modal loop shows it.</summary>
-        private static void SaatTampil<T>(Action<T> act) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var dlg = Ui.Open<T>().FirstOrDefault(f => f.Visible);
-                if (dlg == null) return;
-                timer.Dispose();
-                act(dlg);
-            };
-            timer.Start();
-        }
-
-        private static void JawabPesan(string pesan) => SaatTampil<InputPesan>(dlg =>
+        private static void JawabPesan(string pesan) => Ui.SaatTampil<InputPesan>(dlg =>
         {
             Ui.Get<RjTextBox>(dlg, "TextPesan").Texts = pesan;
             Ui.Call(dlg, "ButtonSimpan_Click", dlg, EventArgs.Empty);
@@ -179,7 +165,7 @@ namespace adminduk.Tests
                 var proses = Buka<DataProsesPengajuan>(main, "SButtonDinasProses_Click");
                 Pilih(proses, "proses_id", idProses);
                 string alamat = null;
-                SaatTampil<UploadProsesPengajuan>(dlg => { alamat = dlg.AlamatPemohon; dlg.Close(); });
+                Ui.SaatTampil<UploadProsesPengajuan>(dlg => { alamat = dlg.AlamatPemohon; dlg.Close(); });
                 Ui.Call(proses, "DataGGC_TableControlCellDoubleClick", null, null);
                 Assert.Equal("RT 001, Ling. 002, Kel. Sukaluyu Kec. Coblong", alamat);
 

@@ -54,20 +54,6 @@ namespace adminduk.Tests
             return Baris();
         }
 
-        /// <summary>Acts on the dialog of type T once a modal loop shows it.</summary>
-        private static void SaatTampil<T>(Action<T> act) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var dlg = Ui.Open<T>().FirstOrDefault(f => f.Visible);
-                if (dlg == null) return;
-                timer.Dispose();
-                act(dlg);
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void Operator_ListsFinishedAndRejectedOfThisMonth() => Ui.Run(() =>
         {
@@ -86,7 +72,7 @@ namespace adminduk.Tests
             Muat(form, _selesai).SetCurrent();
             string[] files = null;
             string status = null;
-            SaatTampil<DetailProsesPengajuan>(dlg =>
+            Ui.SaatTampil<DetailProsesPengajuan>(dlg =>
             {
                 var grid = Ui.Get<GridGroupingControl>(dlg, "DataGGC");
                 Ui.Pump(() => grid.Table.Records.Any());
@@ -118,7 +104,7 @@ namespace adminduk.Tests
             using (var proses = new DataProsesPengajuan())
             {
                 Muat(form, _selesai).SetCurrent();
-                SaatTampil<InputPesan>(dlg =>
+                Ui.SaatTampil<InputPesan>(dlg =>
                 {
                     Ui.Get<RjTextBox>(dlg, "TextPesan").Texts = "Hasil salah cetak";
                     Ui.Call(dlg, "ButtonSimpan_Click", dlg, EventArgs.Empty);
