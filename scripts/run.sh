@@ -12,7 +12,7 @@ if [ -n "$need" ]; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
 fi
 xvfb() {
-    export DISPLAY=:99
+    export DISPLAY=:99 ALSA_CONFIG_PATH=/usr/share/alsa/alsa.conf:$PWD/scripts/asound.conf
     pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1366x768x24 >/dev/null 2>&1 & sleep 2; }
 }
 case "${1:-test}" in
