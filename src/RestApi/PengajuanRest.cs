@@ -40,7 +40,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
         {
             try
             {
-                string url = string.Format("{0}/adminduk/download_lampiran?id={1}&user={2}&fn={3}", _mainUrl, idPengajuan, idPemohon, fileName);
+                string url = string.Format("{0}/adminduk/download_lampiran?id={1}&user={2}&fn={3}", _mainUrl, idPengajuan, idPemohon, Uri.EscapeDataString(fileName));
 
                 var client = new RestClient();
                 var request = new RestRequest(url);
@@ -203,7 +203,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
         {
             try
             {
-                string url = string.Format("{0}/adminduk/download_hasil_proses?id={1}&user={2}&fn={3}", _mainUrl, idPengajuan, idPemohon, fileName);
+                string url = string.Format("{0}/adminduk/download_hasil_proses?id={1}&user={2}&fn={3}", _mainUrl, idPengajuan, idPemohon, Uri.EscapeDataString(fileName));
 
                 var client = new RestClient();
                 var request = new RestRequest(url);
@@ -275,7 +275,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
         {
             try
             {
-                string url = string.Format("{0}/sipdkt/download_lampiran?id={1}&user={2}&fn={3}", _mainUrl, idPengajuan, idPemohon, fileName);
+                string url = string.Format("{0}/sipdkt/download_lampiran?id={1}&user={2}&fn={3}", _mainUrl, idPengajuan, idPemohon, Uri.EscapeDataString(fileName));
 
                 var client = new RestClient();
                 var request = new RestRequest(url);
@@ -311,7 +311,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
         {
             try
             {
-                string url = string.Format("{0}/sipdkt/download_hasil_proses?id={1}&user={2}&fn={3}", _mainUrl, idPengajuan, idPemohon, fileName);
+                string url = string.Format("{0}/sipdkt/download_hasil_proses?id={1}&user={2}&fn={3}", _mainUrl, idPengajuan, idPemohon, Uri.EscapeDataString(fileName));
 
                 var client = new RestClient();
                 var request = new RestRequest(url);

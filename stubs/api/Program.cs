@@ -75,8 +75,7 @@ async Task<IResult> Upload(HttpRequest req, string folder, string checkSql, Func
 
     var dir = Path.Combine(filesRoot, folder, ids[1].ToString());
     Directory.CreateDirectory(dir);
-    // Names go back into query strings, so only plain characters are kept
-    var fn = System.Text.RegularExpressions.Regex.Replace(Path.GetFileName(file.FileName), @"[^\w.\- ]", "_");
+    var fn = Path.GetFileName(file.FileName);
     if (File.Exists(Path.Combine(dir, fn))) fn = ids[3] + "_" + fn;
     if (File.Exists(Path.Combine(dir, fn))) fn = Path.GetRandomFileName()[..8] + "_" + fn;
     await using (var fs = File.Create(Path.Combine(dir, fn))) await file.CopyToAsync(fs);

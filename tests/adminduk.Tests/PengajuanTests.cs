@@ -126,7 +126,7 @@ namespace adminduk.Tests
                 Ui.Call(form, "ButtonTerima_Click", form, EventArgs.Empty);
                 Assert.Equal("Pilih data yang akan diproses.", NotifHelper.LastMessage);
 
-                Assert.Equal(TestData.Pdf, Lampiran("1", terima, pemohon, "lampiran.pdf"));
+                Assert.Equal(TestData.Pdf, Lampiran("1", terima, pemohon, "KTP & KK+1.pdf"));
                 Assert.Equal(TestData.Png, Lampiran("2", terima, pemohon, "ktp.png"));
 
                 Pilih(form, "pengajuan_id", terima);

@@ -78,15 +78,15 @@ namespace adminduk.Tests
             return id;
         }
 
-        /// <summary>An incoming request (flg N unless given) with one attachment, lampiran.pdf.</summary>
+        /// <summary>An incoming request (flg N unless given) with one attachment whose name holds "&amp;" and "+".</summary>
         public static int NewPengajuan(int idPemohon, int idLayanan = 1, string ket = "Permohonan baru",
             double? lat = null, double? lng = null, string flg = "N", DateTime? tglBuat = null)
         {
             var id = Insert("INSERT INTO pengajuan (pemohon_id, layanan_id, ket_pengajuan, lat, lng, flg, tgl_buat) " +
                             "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
                 idPemohon, idLayanan, ket, lat, lng, flg, tglBuat ?? DateTime.Now);
-            Exec("INSERT INTO pengajuan_files (pengajuan_id, file_name, file_ext) VALUES (@p0, 'lampiran.pdf', 'pdf')", id);
-            SaveFile("lampiran", id, "lampiran.pdf", Pdf);
+            Exec("INSERT INTO pengajuan_files (pengajuan_id, file_name, file_ext) VALUES (@p0, 'KTP & KK+1.pdf', 'pdf')", id);
+            SaveFile("lampiran", id, "KTP & KK+1.pdf", Pdf);
             return id;
         }
 
