@@ -13,7 +13,7 @@ if [ -n "$need" ]; then
 fi
 xvfb() {
     export DISPLAY=:99 ALSA_CONFIG_PATH=/usr/share/alsa/alsa.conf:$PWD/scripts/asound.conf
-    pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1366x768x24 >/dev/null 2>&1 & sleep 2; }
+    pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1920x1080x24 >/dev/null 2>&1 & sleep 2; }
 }
 case "${1:-test}" in
     test)

@@ -57,6 +57,7 @@ namespace adminduk.Tests
                 {
                     string Text(string label) => Ui.Get<Label>(form, label).Text;
                     Assert.Equal("PEGAWAI DASBOR", Text("LabelNamaUser"));
+                    Assert.True(Ui.Get<Panel>(form, "PanelMain").Top >= Ui.Get<RibbonControlAdv>(form, "RibbonMain").Bottom);
                     Assert.Equal("4", Text("LabelTotalProses"));
                     Assert.Equal("1", Text("LabelTotalSedangProses"));
                     Assert.Equal("2", Text("LabelTotalSelesai"));
