@@ -82,10 +82,9 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                             TotTolak = reader.GetInt16(6);
 
                             // Completed share counts both finished and rejected requests against
-                            // all processed ones, e.g. (40 + 10) / 200 * 100 = 25. If TotProses is
-                            // zero the division yields NaN or infinity, and the conversion then
-                            // throws into the catch below.
-                            var persen = ((TotSelesai + TotTolak) / (double)TotProses) * 100;
+                            // all processed ones, e.g. (40 + 10) / 200 * 100 = 25; 0 when none is
+                            // processed yet.
+                            var persen = TotProses == 0 ? 0 : ((TotSelesai + TotTolak) / (double)TotProses) * 100;
                             TotPersentase = Convert.ToInt16(Math.Round(persen, 0));
 
                             // Plays the alert on every load while any incoming requests remain,

@@ -70,6 +70,25 @@ namespace adminduk.Tests
         }
 
         [Fact]
+        public void Dashboard_NoProcessedRequests_ShowsZeroPercentAndNotice()
+        {
+            var id = TestData.Scalar<int>("INSERT INTO pegawai (login, password, nama_lengkap, grup) VALUES (@p0, '', 'Pegawai Baru', '5'); " +
+                                          "SELECT LAST_INSERT_ID();", "baru" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            TestData.NewPengajuan(TestData.NewPemohon("Pemohon Dasbor"));
+
+            Ui.Run(() =>
+            {
+                NotifHelper.LastMessage = null;
+                using (var form = Open(id, "Pegawai Baru", "5"))
+                {
+                    Assert.Null(NotifHelper.LastMessage);
+                    Assert.Equal("0%", Ui.Get<Label>(form, "LabelTotalPersen").Text);
+                    Assert.True(Ui.Get<Label>(form, "LabelNotifikasi").Visible);
+                }
+            });
+        }
+
+        [Fact]
         public void GantiPengguna_LogsLogoutAndOpensLogin() => Ui.Run(() =>
         {
             var id = TestData.Scalar<int>("SELECT pegawai_id FROM pegawai WHERE login = 'operator'");
