@@ -26,6 +26,10 @@ namespace adminduk.Tests
             return form;
         }
 
+        private static int NewOperator(string nama) =>
+            TestData.Scalar<int>("INSERT INTO pegawai (login, password, nama_lengkap, grup) VALUES (@p0, '', @p1, '5'); SELECT LAST_INSERT_ID();",
+                "opr" + Guid.NewGuid().ToString("N").Substring(0, 8), nama);
+
         [Theory]
         [InlineData("0", false, true, false)]
         [InlineData("3", true, true, false)]
@@ -45,8 +49,7 @@ namespace adminduk.Tests
         [Fact]
         public void Dashboard_TotalsReachLabels()
         {
-            var id = TestData.Scalar<int>("INSERT INTO pegawai (login, password, nama_lengkap, grup) VALUES (@p0, '', 'Pegawai Dasbor', '5'); " +
-                                          "SELECT LAST_INSERT_ID();", "dasbor" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var id = NewOperator("Pegawai Dasbor");
             foreach (var status in new[] { "SEDANG DIPROSES", "SELESAI DIPROSES", "SELESAI DIPROSES", "DIBATALKAN" })
                 TestData.Exec("INSERT INTO proses (pengajuan_id, pegawai_id, status) VALUES (0, @p0, @p1)", id, status);
             var masuk = TestData.Scalar<int>("SELECT COUNT(*) FROM pengajuan WHERE flg = 'N'");
@@ -72,8 +75,7 @@ namespace adminduk.Tests
         [Fact]
         public void Dashboard_NoProcessedRequests_ShowsZeroPercentAndNotice()
         {
-            var id = TestData.Scalar<int>("INSERT INTO pegawai (login, password, nama_lengkap, grup) VALUES (@p0, '', 'Pegawai Baru', '5'); " +
-                                          "SELECT LAST_INSERT_ID();", "baru" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var id = NewOperator("Pegawai Baru");
             TestData.NewPengajuan(TestData.NewPemohon("Pemohon Dasbor"));
 
             Ui.Run(() =>
