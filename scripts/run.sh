@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 need=""
-for p in mono-complete xvfb mariadb-server fonts-dejavu-core gcc curl xdg-utils; do
+for p in mono-complete xvfb mariadb-server fonts-dejavu-core gcc curl openssl xdg-utils; do
     dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then

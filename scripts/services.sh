@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Starts MariaDB (datadir /tmp/adminduk-db, 127.0.0.1:3306) and the REST stand-in (127.0.0.1:5080).
+# Starts MariaDB (datadir /tmp/adminduk-db, 127.0.0.1:3306) and the REST stand-in (https://localhost:5080,
+# a self-signed certificate that Mono trusts for this user).
 # Installs nothing. Idempotent: what already runs is left running.
 #   scripts/services.sh          start; loads src/Database/adminduk.sql only when the database is missing
 #   scripts/services.sh --reset  start and reload the SQL (clean database, empty files folder)
@@ -11,11 +12,12 @@ SOCK=$DATADIR/mysqld.sock
 API_DIR=/tmp/adminduk-api
 API_PID=$API_DIR/api.pid
 API_LOG=/tmp/adminduk-api.log
+CERT=$API_DIR/cert.pem
 FILES=${ADMINDUK_FILES:-/tmp/adminduk-files}
 export ADMINDUK_FILES=$FILES
 
 db() { mariadb --protocol=socket -S "$SOCK" -uroot "$@"; }
-api_up() { curl -s -o /dev/null -m 2 http://127.0.0.1:5080/api/info/foto; }
+api_up() { curl -s -o /dev/null -m 2 --cacert "$CERT" https://localhost:5080/api/info/foto; }
 
 wait_for() { # seconds, command...
     local n=$1; shift
@@ -54,9 +56,13 @@ mkdir -p "$FILES"
 # REST stand-in
 if ! api_up; then
     mkdir -p "$API_DIR"
+    [ -f "$CERT" ] || openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost \
+        -addext subjectAltName=DNS:localhost -keyout "$API_DIR/key.pem" -out "$CERT" 2>/dev/null
+    cert-sync --user "$CERT" >/dev/null
     dotnet build stubs/api -nologo -v q -o "$API_DIR/bin" >"$API_DIR/build.log" || { cat "$API_DIR/build.log" >&2; exit 1; }
-    (cd "$API_DIR" && setsid bash -c 'echo $$ >"$0"; exec dotnet bin/adminduk.Api.dll --urls http://127.0.0.1:5080' \
+    (cd "$API_DIR" && setsid bash -c 'echo $$ >"$0"; exec dotnet bin/adminduk.Api.dll --urls https://localhost:5080 \
+        --Kestrel:Certificates:Default:Path=cert.pem --Kestrel:Certificates:Default:KeyPath=key.pem' \
         "$API_PID" </dev/null >"$API_LOG" 2>&1 &)
     wait_for 60 api_up || { echo "REST stand-in did not start, see $API_LOG" >&2; exit 1; }
 fi
-echo "services up: MariaDB $SOCK (127.0.0.1:3306), REST http://127.0.0.1:5080/api, files $FILES"
+echo "services up: MariaDB $SOCK (127.0.0.1:3306), REST https://localhost:5080/api, files $FILES"

@@ -184,7 +184,7 @@ CREATE TABLE sipdkt_proses_files (
 
 -- Config rows. APP/UPDATE TBTXT0 is compared with the assembly version (1.0.0.0), TBNUM0 0 = overwrite update
 INSERT INTO mstbl (TBCOD, TBKEY, TBTXT0, TBTXT1, TBNUM0) VALUES
-    ('API', 'MAIN', '127.0.0.1:5080', '', 0),
+    ('API', 'MAIN', 'localhost:5080', '', 0),
     ('APP', 'LOKET', '1', 'Loket buka pukul 08.00 - 15.00', 0),
     ('APP', 'UPDATE', '1.0.0.0', '', 0),
     ('APP', 'INFO', 'Selamat datang di layanan administrasi kependudukan.', '', 0);

@@ -18,7 +18,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 return;
             }
 
-            MainUrl = "http://" + addrMain + "/api";
+            MainUrl = "https://" + addrMain + "/api";
             Globals.ApiAppBaseUrl = MainUrl;
         }
     }

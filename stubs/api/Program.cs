@@ -1,4 +1,4 @@
-// Stand-in for the office's REST server (http://{mstbl API/MAIN}/api) that the adminduk client calls:
+// Stand-in for the office's REST server (https://{mstbl API/MAIN}/api) that the adminduk client calls:
 // sign-in, chat, identity files and photos, request processing and SiPDKT files, over the same MariaDB
 // and a files folder. Sign-in is a plain stand-in: login and password checked against the pegawai table,
 // a random token kept in memory and required as "Authorization: Bearer" by every other endpoint.
