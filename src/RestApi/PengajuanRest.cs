@@ -31,7 +31,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 return; 
             }
 
-           _mainUrl = "http://" + addrMain + "/api";
+           _mainUrl = "https://" + addrMain + "/api";
             Globals.ApiAppBaseUrl = _mainUrl;
             
         }
@@ -240,7 +240,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
             try
             {
                 string url = string.Format("{0}/adminduk/selesai_proses?id={1}&layanan={2}",
-                   _mainUrl, idProses, namaLayanan);
+                   _mainUrl, idProses, Uri.EscapeDataString(namaLayanan));
 
                 var client = new RestClient();
                 var request = new RestRequest(url, Method.Put);
