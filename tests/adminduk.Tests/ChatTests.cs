@@ -1,9 +1,11 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using id.go.torlator.fenlerio.adminduk.Controllers;
 using id.go.torlator.fenlerio.adminduk.Helper;
+using id.go.torlator.fenlerio.adminduk.Views;
 using id.go.torlator.fenlerio.adminduk.Views.Dinas;
 using Record = Syncfusion.Grouping.Record;
 using Syncfusion.Windows.Forms.Grid.Grouping;
@@ -106,12 +108,19 @@ namespace adminduk.Tests
         public void PercakapanUmum_KirimDanTampil() => Ui.Run(() =>
         {
             var text = "Rapat pelayanan jam 13.00 #" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            // Opened as MainForm opens the general conversation
-            var dlg = new ChatPengajuan { IdPengajuan = 0, IdPemohon = Globals.UserId.Value, Perihal = "Percakapan Umum" };
-            dlg.Show();
-            Ui.Pump(() => Ui.Get<RadChat>(dlg, "RadChatPengajuan").Visible);
-            Kirim(dlg, text);
-            dlg.Close();
+            Task polling = null;
+            Ui.SaatTampil<ChatPengajuan>(dlg =>
+            {
+                Ui.Pump(() => Ui.Get<RadChat>(dlg, "RadChatPengajuan").Visible);
+                Kirim(dlg, text);
+                polling = (Task) Ui.Call(dlg, "DoRefreshChat");
+                dlg.Close();
+            });
+            using (var main = new MainForm())
+                Ui.Call(main, "SButtonDinasChatUmum_Click", main, EventArgs.Empty);
+            // Closing ends the 60-second polling instead of leaving it to reload for the closed form
+            Ui.Pump(() => polling.IsCompleted, 3000);
+            Assert.True(polling.IsCanceled);
 
             Assert.Contains("saya: " + text, Muat(0));
         });

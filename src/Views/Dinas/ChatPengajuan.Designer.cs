@@ -93,6 +93,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
             StartPosition = FormStartPosition.CenterParent;
             Text = "Chat Pengajuan";
             Load += ChatPengajuan_Load;
+            FormClosed += ChatPengajuan_FormClosed;
             ((ISupportInitialize) pictureBox1).EndInit();
             ResumeLayout(false);
             PerformLayout();

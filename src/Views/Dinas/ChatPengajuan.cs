@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
+using System.Threading;
 using System.Threading.Tasks;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
@@ -28,6 +29,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
 		private Label label3;
 		private readonly ChatController _controller = new ChatController();
 		private readonly Font _font = new Font("Segoe UI", 12, FontStyle.Regular);
+		private readonly CancellationTokenSource _refreshStop = new CancellationTokenSource();
 		private readonly Author _author = new Author((Image)Resources.user2, Globals.UserNamaLengkap);
 
 		public ChatPengajuan()
@@ -51,14 +53,18 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
 
 		private async Task DoRefreshChat()
 		{
-			// Runs for the form's lifetime: one load at open, then one every 60 seconds. The
-			// button is disabled during each load so a manual refresh cannot overlap it.
+			// Runs until the form is closed: one load at open, then one every 60 seconds. The
+			// button is disabled during each load so a manual refresh cannot overlap it, and a
+			// timed load is skipped while a manual one is still running.
 			while (true)
 			{
-				ButtonRefresh.Enabled = false;
-				await _controller.GetPesan(IdPengajuan, RadChatPengajuan, _author, AvatarPemohon, this);
-				ButtonRefresh.Enabled = true;
-				await Task.Delay(TimeSpan.FromSeconds(60));
+				if (ButtonRefresh.Enabled)
+				{
+					ButtonRefresh.Enabled = false;
+					await _controller.GetPesan(IdPengajuan, RadChatPengajuan, _author, AvatarPemohon, this);
+					ButtonRefresh.Enabled = true;
+				}
+				await Task.Delay(TimeSpan.FromSeconds(60), _refreshStop.Token);
 			}
 			// ReSharper disable once FunctionNeverReturns
 		}
@@ -125,12 +131,20 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
 			ButtonRefresh.Enabled = true;
 		}
 
+		private void ChatPengajuan_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			// Ends DoRefreshChat's wait, so the polling stops with the form.
+			_refreshStop.Cancel();
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)
 				components.Dispose();
 
 			base.Dispose(disposing);
+			if (disposing)
+				_font.Dispose();
 		}
 	}
 }
