@@ -110,7 +110,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views
 
         private async Task DoTanggalJam()
         {
-            while (true)
+            while (!IsDisposed)
             {
                 var tgl = DateTime.Now;
                 // Uses a 24-hour clock, e.g. 14:05. The one-second tick means a new minute shows
@@ -118,12 +118,11 @@ namespace id.go.torlator.fenlerio.adminduk.Views
                 LabelJamDash.Text = tgl.ToString("HH") + ":" + tgl.ToString("mm");
                 await Task.Delay(TimeSpan.FromSeconds(1));
             }
-            // ReSharper disable once FunctionNeverReturns
         }
 
         private async Task LoadDashboard()
         {
-            while (true)
+            while (!IsDisposed)
             {
                 // The data is fetched synchronously on the UI thread before the labels are filled.
                 // The first fetch runs at load, then every five minutes.
@@ -140,7 +139,6 @@ namespace id.go.torlator.fenlerio.adminduk.Views
 
                 await Task.Delay(TimeSpan.FromMinutes(5));
             }
-            // ReSharper disable once FunctionNeverReturns
         }
 
         #region Main form ---------------------------------------------------------------------------
