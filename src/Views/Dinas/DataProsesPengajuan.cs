@@ -101,6 +101,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
                 };
                 // Modal; the check below runs only after the dialog closes.
                 frm.ShowDialog();
+                frm.Dispose();
 
                 // Reload only when the dialog saved. Clearing _idData first stops the old
                 // proses_id from outliving the reloaded rows.

@@ -102,6 +102,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
                 AlamatPemohon = alamatPemohon
             };
             frm.ShowDialog();
+            frm.Dispose();
 
             if (frm.IsDataSaved) LoadData();
         }
