@@ -205,6 +205,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
 
                             GMaps.Instance.Mode = AccessMode.ServerAndCache;
                             map.MapProvider = _mapProvider;
+                            map.Overlays.Clear();
 
                             // Columns are expected as three text parts for the tooltip, then
                             // latitude, longitude and a status flag.
@@ -265,8 +266,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
             _mapMarker.ToolTip.Fill = System.Drawing.Brushes.LightGray;
             _mapMarker.ToolTip.Foreground = System.Drawing.Brushes.BlueViolet;
 
-            // Each marker gets its own overlay, and overlays are only ever added here, so repeated
-            // loads stack onto those already on the map.
+            // Each marker gets its own overlay; GetMapData clears the old ones before a load.
             _markerOverlay = new GMapOverlay("_markerOverlay");
             _markerOverlay.Markers.Add(_mapMarker);
 
