@@ -32,8 +32,8 @@ namespace id.go.torlator.fenlerio.adminduk.Helper.UI.RJControls
             _textBox.BorderStyle = BorderStyle.None;
             _textBox.Dock = DockStyle.Fill;
             _textBox.TextChanged += (s, e) => { if (!_switching) _TextChanged?.Invoke(this, e); };
-            _textBox.Enter += (s, e) => { _isFocused = true; RemovePlaceholder(); Invalidate(); };
-            _textBox.Leave += (s, e) => { _isFocused = false; SetPlaceholder(); Invalidate(); };
+            _textBox.GotFocus += (s, e) => { _isFocused = true; RemovePlaceholder(); Invalidate(); };
+            _textBox.LostFocus += (s, e) => { _isFocused = false; SetPlaceholder(); Invalidate(); };
             _textBox.Click += (s, e) => OnClick(e);
             _textBox.KeyPress += (s, e) => OnKeyPress(e);
             _textBox.MouseEnter += (s, e) => OnMouseEnter(e);
