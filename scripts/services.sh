@@ -56,7 +56,8 @@ mkdir -p "$FILES"
 # REST stand-in
 if ! api_up; then
     mkdir -p "$API_DIR"
-    [ -f "$CERT" ] || openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost \
+    # a subject of its own each time: cert-sync's BTLS store names a certificate by its subject's hash
+    [ -f "$CERT" ] || openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=localhost/O=adminduk $(date +%s)" \
         -addext subjectAltName=DNS:localhost -keyout "$API_DIR/key.pem" -out "$CERT" 2>/dev/null
     cert-sync --user "$CERT" >/dev/null
     dotnet build stubs/api -nologo -v q -o "$API_DIR/bin" >"$API_DIR/build.log" || { cat "$API_DIR/build.log" >&2; exit 1; }
