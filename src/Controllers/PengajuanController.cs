@@ -65,7 +65,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                     using (var reader = cmd.ExecuteReader())
                     {
                         // The list is cleared and rebuilt only when rows exist. On an empty result
-                        // the old items stay in the ListView, and line 84 hides it instead.
+                        // the old items stay in the ListView, which is hidden after the loop instead.
                         if (reader.HasRows)
                         {
                             listView.Items.Clear();
@@ -212,8 +212,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                             BindData.DataSource = dt;
 
                             // Columns are hidden and formatting is applied only when rows exist.
-                            // An empty result never rebinds the grid; it only hides it through
-                            // line 180.
+                            // An empty result never rebinds the grid; it is only hidden below.
                             if (dt.Rows.Count > 0)
                             {
                                 dataGrid.DataSource = BindData;
