@@ -42,7 +42,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                     // A null response leaves the messages already on screen.
                     if (json == null)
                         return;
-                    var dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    var dt = JsonConvert.DeserializeObject<DataTable>(json);
 
                     // The count starts at 0, so a room with no messages returns here before
                     // anything is cleared.

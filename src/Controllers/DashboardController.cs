@@ -261,7 +261,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
 
             // Alpha is zero, so the tooltip outline is fully transparent whatever the colour
             // channels are.
-            _mapMarker.ToolTip.Stroke.Color = System.Drawing.Color.FromArgb(0, 255, 255, 000);
+            _mapMarker.ToolTip.Stroke.Color = System.Drawing.Color.FromArgb(0, 255, 255, 0);
             _mapMarker.ToolTip.Font = new Font("Arial", 12, FontStyle.Bold);
             _mapMarker.ToolTip.Fill = System.Drawing.Brushes.LightGray;
             _mapMarker.ToolTip.Foreground = System.Drawing.Brushes.BlueViolet;
@@ -285,10 +285,10 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
             if (pengajuanMasuk > 0)
             {
                 // A missing sound file only silences the alert; the notice stays visible.
-                if (!File.Exists(Path.Combine(_soundFolder, $"notif.wav")))
+                if (!File.Exists(Path.Combine(_soundFolder, "notif.wav")))
                     return;
 
-                var ply = new System.Media.SoundPlayer(Path.Combine(Path.Combine(_soundFolder, $"notif.wav")));
+                var ply = new System.Media.SoundPlayer(Path.Combine(_soundFolder, "notif.wav"));
                 ply.Play();
             }
         }

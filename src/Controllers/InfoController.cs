@@ -116,7 +116,7 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
         {
             try
             {
-                var currVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                var currVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 
                 using (var conn = GetDbConnection())
                 {

@@ -16,7 +16,6 @@ namespace id.go.torlator.fenlerio.adminduk.Helper.Interfaces
         /// </summary>
         public WaitCursor(Form form, bool appStarting = false)
         {
-            Cursor.Current = appStarting ? Cursors.AppStarting : Cursors.WaitCursor;
             if (appStarting)
             {
                 Cursor.Current = Cursors.AppStarting;

@@ -87,10 +87,10 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
                     default:
                         LabelStatus.ForeColor = Color.DimGray;
                         break;
-                };
+                }
 
                 var res = await new InfoRest().DownloadFotoPemohon(IdPemohon);
-                PictureProfil.Image = (Image) _imageHelper.BytesToImage(res);
+                PictureProfil.Image = _imageHelper.BytesToImage(res);
 
                 _controller.GetDataFileHasil(IdProses, DataGGC, this);
 

@@ -30,7 +30,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
 		private readonly ChatController _controller = new ChatController();
 		private readonly Font _font = new Font("Segoe UI", 12, FontStyle.Regular);
 		private readonly CancellationTokenSource _refreshStop = new CancellationTokenSource();
-		private readonly Author _author = new Author((Image)Resources.user2, Globals.UserNamaLengkap);
+		private readonly Author _author = new Author(Resources.user2, Globals.UserNamaLengkap);
 
 		public ChatPengajuan()
 		{
