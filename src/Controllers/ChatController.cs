@@ -61,14 +61,14 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                         {
                             // A "1" in column 7 gets the applicant's avatar, and any other value
                             // gets the default image. Column 2 holds the display name.
-                            var author2 = new Author(
+                            var authorPengirim = new Author(
                                 row[7].ToString() == "1"
                                     ? avatarPemohon
                                     : Properties.Resources.user
                                 , row[2].ToString());
                             // DateTime.Parse follows the current culture. If column 0 fails to
                             // parse, the loop stops and only the rows before it stay shown.
-                            message = new ChatTextMessage(row[3].ToString(), author2, DateTime.Parse(row[0].ToString()));
+                            message = new ChatTextMessage(row[3].ToString(), authorPengirim, DateTime.Parse(row[0].ToString()));
                         }
 
                         else

@@ -148,12 +148,12 @@ namespace id.go.torlator.fenlerio.adminduk.Controllers
                                 // TBNUM0 set to zero means the files can simply be overwritten in
                                 // the application folder; any other value asks for a full
                                 // reinstall.
-                                var bfrMsg = (reader.GetInt16(2) == 0)
+                                var pesanUpdate = (reader.GetInt16(2) == 0)
                                             ? "Update aplikasi versi '" + reader.GetString(0) + "' telah tersedia. Silahkan download update dan timpa file aplikasi di " + folder
                                             : "Update aplikasi versi '" + reader.GetString(0) + "' telah tersedia. Dikarenakan ada perubahan yang cukup signifikan, anda diharuskan untuk melakukan instalasi ulang aplikasi.\n\n" +
                                               "Silahkan download file instalasi terbaru di folder Setup.";
 
-                                _notifHelper.MsgBoxWarning(bfrMsg);
+                                _notifHelper.MsgBoxWarning(pesanUpdate);
 
                                 var lokasiUpdate = reader.GetString(1);
                                 // The stored location is opened only when it is an absolute http

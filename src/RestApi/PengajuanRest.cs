@@ -75,10 +75,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
         /// <returns></returns>
         public async Task<Boolean> ProsesPengajuan(bool isTerima, int idPengajuan, string namaLayanan, string pesan)
         {
-            string uUrl = isTerima ? _mainUrl + "/adminduk/terima_pengajuan" : _mainUrl + "/adminduk/tolak_pengajuan" ;
+            string url = isTerima ? _mainUrl + "/adminduk/terima_pengajuan" : _mainUrl + "/adminduk/tolak_pengajuan" ;
 
             var client = new RestClient();
-            var request = new RestRequest(uUrl, Method.Post);
+            var request = new RestRequest(url, Method.Post);
 
             client.Authenticator = new JwtAuthenticator(Globals.ApiToken);
 
@@ -129,10 +129,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
             try
             {
 
-                var uUrl = _mainUrl + "/adminduk/upload_hasil_proses";
+                var url = _mainUrl + "/adminduk/upload_hasil_proses";
                 var client = new RestClient();
 
-                var request = new RestRequest(uUrl, Method.Post);
+                var request = new RestRequest(url, Method.Post);
 
                 client.Authenticator = new JwtAuthenticator(Globals.ApiToken);
                 request.RequestFormat = DataFormat.Json;
@@ -167,10 +167,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
         {
             try
             {
-                string uUrl = _mainUrl + "/adminduk/hapus_hasil_proses";
+                string url = _mainUrl + "/adminduk/hapus_hasil_proses";
 
                 RestClient client = new RestClient();
-                RestRequest request = new RestRequest(uUrl, Method.Delete);
+                RestRequest request = new RestRequest(url, Method.Delete);
                 client.Authenticator = new JwtAuthenticator(Globals.ApiToken);
 
                 var input = new { IdUser = idPengguna, IdPengajuan = idPengajuan, IdFile = idFile, NamaFile = namaFile };
@@ -352,10 +352,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
             try
             {
 
-                var uUrl = _mainUrl + "/sipdkt/upload_hasil_proses";
+                var url = _mainUrl + "/sipdkt/upload_hasil_proses";
                 var client = new RestClient();
 
-                var request = new RestRequest(uUrl, Method.Post);
+                var request = new RestRequest(url, Method.Post);
 
                 client.Authenticator = new JwtAuthenticator(Globals.ApiToken);
                 request.RequestFormat = DataFormat.Json;
@@ -398,10 +398,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
         {
             try
             {
-                string uUrl = _mainUrl + "/sipdkt/hapus_hasil_proses";
+                string url = _mainUrl + "/sipdkt/hapus_hasil_proses";
 
                 RestClient client = new RestClient();
-                RestRequest request = new RestRequest(uUrl, Method.Delete);
+                RestRequest request = new RestRequest(url, Method.Delete);
                 client.Authenticator = new JwtAuthenticator(Globals.ApiToken);
 
                 var input = new { IdUser = idPengguna, IdPengajuan = idPengajuan, IdFile = idFile, NamaFile = namaFile };

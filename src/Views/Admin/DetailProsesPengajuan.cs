@@ -97,7 +97,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
             }
         }
 
-        private void DisposisiLaporan_Load(object sender, EventArgs e)
+        private void DetailProsesPengajuan_Load(object sender, EventArgs e)
         {
             InitData();
         }
@@ -592,7 +592,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Admin
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Hasil Proses Pengajuan";
             this.FormClosed += new FormClosedEventHandler(this.DetailProsesPengajuan_FormClosed);
-            this.Load += new EventHandler(this.DisposisiLaporan_Load);
+            this.Load += new EventHandler(this.DetailProsesPengajuan_Load);
             ((System.ComponentModel.ISupportInitialize) this.gradientPanel1).EndInit();
             this.gradientPanel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize) this.PictureIdentitas).EndInit();

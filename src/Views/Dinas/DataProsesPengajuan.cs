@@ -51,7 +51,7 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
             _controller.GetDataProsesPengajuan(DataGGC, this);
         }
 
-        private void DataProsesPengajuanAdmin_Load(object sender, EventArgs e)
+        private void DataProsesPengajuan_Load(object sender, EventArgs e)
         {
             Dock = DockStyle.Fill;
             InitData();
@@ -61,13 +61,13 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
         /// Assumes this form is an MDI child of MainForm. The panel is hidden while shown and
         /// restored in FormClosed.
         /// </summary>
-        private void DataProsesPengajuanAdmin_Shown(object sender, EventArgs e)
+        private void DataProsesPengajuan_Shown(object sender, EventArgs e)
         {
             ((MainForm) MdiParent).ShowPanel = false;
             ((MainForm) MdiParent).RemoveChildBorder();
         }
 
-        private void DataProsesPengajuanAdmin_FormClosed(object sender, FormClosedEventArgs e)
+        private void DataProsesPengajuan_FormClosed(object sender, FormClosedEventArgs e)
         {
             ((MainForm) MdiParent).ShowPanel = true;
         }
@@ -430,9 +430,9 @@ namespace id.go.torlator.fenlerio.adminduk.Views.Dinas
             FormBorderStyle = FormBorderStyle.None;
             Name = "DataProsesPengajuan";
             Text = "Data Proses Pengajuan";
-            FormClosed += DataProsesPengajuanAdmin_FormClosed;
-            Load += DataProsesPengajuanAdmin_Load;
-            Shown += DataProsesPengajuanAdmin_Shown;
+            FormClosed += DataProsesPengajuan_FormClosed;
+            Load += DataProsesPengajuan_Load;
+            Shown += DataProsesPengajuan_Shown;
             ((ISupportInitialize) gradientPanel1).EndInit();
             gradientPanel1.ResumeLayout(false);
             ((ISupportInitialize) DataGGC).EndInit();
