@@ -50,12 +50,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecuteGetAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus =  (int) response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
-                var fileBytes = await client.DownloadDataAsync(request);
-                return fileBytes;
+                return await client.DownloadDataAsync(request);
 
             }
             catch (Exception e)
@@ -98,9 +96,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecutePostAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK) 
                 { 
-                    var oStat = response.StatusCode; 
-                    int stat = (int)oStat; 
-                    throw new Exception(string.Format("StatusCode: {0} / {1} / {2}", oStat, stat, response.Content)); 
+                    throw new Exception(string.Format("StatusCode: {0} / {1} / {2}", response.StatusCode, (int) response.StatusCode, response.Content)); 
                 }
 
                 return true;
@@ -149,8 +145,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecutePostAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus = (int)response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
                 return true;
@@ -179,8 +174,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecuteAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus = (int)response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
                 return true;
@@ -214,12 +208,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecuteGetAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus = (int)response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
-                var fileBytes = await client.DownloadDataAsync(request);
-                return fileBytes;
+                return await client.DownloadDataAsync(request);
 
             }
             catch (Exception e)
@@ -251,8 +243,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecutePutAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus = (int)response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
                 return true;
@@ -285,12 +276,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecuteGetAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus = (int)response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
-                var fileBytes = await client.DownloadDataAsync(request);
-                return fileBytes;
+                return await client.DownloadDataAsync(request);
 
             }
             catch (Exception e)
@@ -321,12 +310,10 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecuteGetAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus = (int)response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
-                var fileBytes = await client.DownloadDataAsync(request);
-                return fileBytes;
+                return await client.DownloadDataAsync(request);
 
             }
             catch (Exception e)
@@ -372,8 +359,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecutePostAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus = (int)response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
                 return true;
@@ -410,8 +396,7 @@ namespace id.go.torlator.fenlerio.adminduk.RestApi
                 var response = await client.ExecuteAsync(request);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    int myStatus = (int)response.StatusCode;
-                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", myStatus, response.Content));
+                    throw new Exception(string.Format("HttpStatusCode: {0}, Content: {1}", (int) response.StatusCode, response.Content));
                 }
 
                 return true;
