@@ -27,7 +27,7 @@ namespace adminduk.Tests
         }
 
         private static int NewOperator(string nama) =>
-            TestData.Scalar<int>("INSERT INTO pegawai (login, password, nama_lengkap, grup) VALUES (@p0, '', @p1, '5'); SELECT LAST_INSERT_ID();",
+            TestData.Insert("INSERT INTO pegawai (login, password, nama_lengkap, grup) VALUES (@p0, '', @p1, '5')",
                 "opr" + Guid.NewGuid().ToString("N").Substring(0, 8), nama);
 
         [Theory]

@@ -55,7 +55,7 @@ namespace adminduk.Tests
             }).GetAwaiter().GetResult();
         }
 
-        private static int Insert(string sql, params object[] args) =>
+        public static int Insert(string sql, params object[] args) =>
             Scalar<int>(sql + "; SELECT LAST_INSERT_ID();", args);
 
         private static void SaveFile(string folder, int id, string fileName, byte[] bytes)
